@@ -146,6 +146,6 @@ public static class Programa
 
     static string N(float f)
     {
-        return f.ToString("0.##", CultureInfo.InvariantCulture);
+        return (Math.Round(f, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture);
     }
 }
