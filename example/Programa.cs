@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -89,9 +88,8 @@ public static class Programa
         bool pulsado = false;
         foreach (MonoBehaviour script in objeto.GetComponents<MonoBehaviour>())
         {
-            MethodInfo accion = script.GetType().GetMethod(metodo, Type.EmptyTypes);
-            if (accion == null) continue;
-            accion.Invoke(script, null);
+            if (script.GetType().GetMethod(metodo, Type.EmptyTypes) == null) continue;
+            Engine.Send(script, metodo, null);
             pulsado = true;
         }
         if (!pulsado) throw new ArgumentException("no method " + metodo + " on " + objeto.name);

@@ -130,7 +130,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Behaviours()) Send(b, "FixedUpdate", null);
                 foreach (Contact c in contacts.ToList())
                 {
-                    if (c.parted || !c.a.activeInHierarchy || !c.b.activeInHierarchy || c.a.destroyed || c.b.destroyed)
+                    if (c.parted || c.a.destroyed || c.b.destroyed)
                     {
                         contacts.Remove(c);
                         if (c.entered) SendContact(c, "Exit");
@@ -164,7 +164,7 @@ namespace UnityEngine
 
         // Calls the script's own method of that name, as Unity does; an exception is printed
         // and the frame goes on.
-        private static void Send(MonoBehaviour b, string message, object argument)
+        public static void Send(MonoBehaviour b, string message, object argument)
         {
             MethodInfo method = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null) return;

@@ -50,9 +50,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component
         {
-            foreach (Component c in components)
-                if (c is T found) return found;
-            return null;
+            T[] found = GetComponents<T>();
+            return found.Length > 0 ? found[0] : null;
         }
 
         public T[] GetComponents<T>() where T : Component
