@@ -72,11 +72,12 @@ namespace UnityEngine
     // Seeded the same at every start, so that a run repeats.
     public static class Random
     {
-        private static System.Random generator = new System.Random(7);
+        private const int Seed0 = 7;
+        private static System.Random generator = new System.Random(Seed0);
 
         public static int Range(int minInclusive, int maxExclusive) { return generator.Next(minInclusive, maxExclusive); }
 
-        internal static void Seed() { generator = new System.Random(7); }
+        internal static void Seed() { generator = new System.Random(Seed0); }
     }
 
     public struct LayerMask
