@@ -52,7 +52,11 @@ public class HouseTests
         Empezar("Level_01");
         Run("wait 4.1");
         Accion(1, "WoodGrab");
+        Run("wait 8");
+        Accion(2, "RockGrab");
+        // Player 2's rock does not show on player 1's workbench.
         Assert.Contains("sound Cerrucho", Accion(1, "Mesa"));
+        Assert.Equal("ParedMadera", Arte("Button1"));
         Assert.True(Obj("MesaMenu").activeSelf);
         Run("axis Keyboard_Horizontal_P1 1", "wait 0.04");
         Assert.Equal(0f, Obj("Castor1").GetComponent<Rigidbody2D>().velocity.x);
@@ -69,8 +73,7 @@ public class HouseTests
         Run("wait 0.04");
         Assert.Equal(7f, Obj("Castor1").GetComponent<Rigidbody2D>().velocity.x);
 
-        Run("part Castor1 Mesa", "wait 8");
-        Accion(2, "RockGrab");
+        Run("part Castor1 Mesa");
         Accion(2, "Mesa");
         Pulsar("RightArrow");
         Assert.Equal("ParedRocaPuerta", Arte("Button1"));

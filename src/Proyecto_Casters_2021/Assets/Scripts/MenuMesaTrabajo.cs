@@ -120,7 +120,7 @@ public class MenuMesaTrabajo : MonoBehaviour
 
     void Materiales()
     {
-        if (SingletonScript.GetInstance().GetMaterialObtenido() == MyTags.MATERIAL_MADERA || SingletonScript.GetInstance().GetMaterialObtenidoP2() == MyTags.MATERIAL_MADERA)
+        if ((SingletonScript.GetInstance().GetActivePlayerUsingTable() == 1 && SingletonScript.GetInstance().GetMaterialObtenido() == MyTags.MATERIAL_MADERA) || (SingletonScript.GetInstance().GetActivePlayerUsingTable() == 2 && SingletonScript.GetInstance().GetMaterialObtenidoP2() == MyTags.MATERIAL_MADERA))
         {
 
             if (NumObjeto == 0)
@@ -205,7 +205,7 @@ public class MenuMesaTrabajo : MonoBehaviour
 
         }
 
-        if (SingletonScript.GetInstance().GetMaterialObtenido() == MyTags.MATERIAL_ROCA || SingletonScript.GetInstance().GetMaterialObtenidoP2() == MyTags.MATERIAL_ROCA)
+        if ((SingletonScript.GetInstance().GetActivePlayerUsingTable() == 1 && SingletonScript.GetInstance().GetMaterialObtenido() == MyTags.MATERIAL_ROCA) || (SingletonScript.GetInstance().GetActivePlayerUsingTable() == 2 && SingletonScript.GetInstance().GetMaterialObtenidoP2() == MyTags.MATERIAL_ROCA))
         {
 
             if (NumObjeto == 0)
