@@ -258,7 +258,6 @@ public class CastorScript : MonoBehaviour {
 
     void CastorRespawn()
      {
-         Vector3 temp = Respawn.position;
-          transform.position = temp;
+          transform.position = Respawn.position;
      }
 }
