@@ -171,7 +171,7 @@ public class ColisionesCastor2 : MonoBehaviour
 
             else if (other.name != "Material" &&
                 SingletonScript.GetInstance().GetMaterialNecesitadoP2() == SingletonScript.GetInstance().GetMaterialObtenidoP2() &&
-                Button2Pressed == true && other.name != "Material" &&
+                Button2Pressed == true &&
                 SingletonScript.GetInstance().GetMaterialNecesitadoP2() == MyTags.PARED_CON_PUERTA)
             {
                 if (SingletonScript.GetInstance().GetMaterialConstruccionP2() == MyTags.MATERIAL_CONSTRUCCION_MADERA)
