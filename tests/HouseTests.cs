@@ -32,6 +32,9 @@ public class HouseTests
         Assert.Equal("Roca", Arte("ItemP2"));
         Assert.DoesNotContain(Engine.Objects, o => o.name == "RockGrab");
         Assert.Contains(Engine.Objects, o => o.name == "WoodGrab");
+        // Carrying rock, player 2 does not swap it for the wood.
+        Accion(2, "WoodGrab");
+        Assert.Equal("Roca", Arte("ItemP2"));
     }
 
     [Fact]
@@ -62,9 +65,15 @@ public class HouseTests
         Assert.Equal(0f, Obj("Castor1").GetComponent<Rigidbody2D>().velocity.x);
         Pulsar("BackButton_P1");
         Assert.Equal("Madera", Arte("ItemP1"));
-        Pulsar("A");
+        // The side buttons follow the turn on its own frame, wrapping at the ends.
+        Run("hold A", "wait 0.02");
         Assert.Equal("TechoMaderaDerecha", Arte("Button1"));
-        Pulsar("D");
+        Assert.Equal("ParedMadera", Arte("Button2"));
+        Assert.Equal("TechoMaderaCentro", Arte("Button3"));
+        Run("release A", "wait 0.02");
+        Run("hold D", "wait 0.02");
+        Assert.Equal("TechoMaderaDerecha", Arte("Button3"));
+        Run("release D", "wait 0.02");
         Pulsar("D");
         Assert.Equal("ParedMaderaPuerta", Arte("Button1"));
         Pulsar("ActionButton_P1");

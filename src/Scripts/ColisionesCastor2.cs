@@ -79,7 +79,7 @@ public class ColisionesCastor2 : MonoBehaviour
 
         Construir(other);
 
-        if (other.CompareTag(MyTags.MATERIAL_MADERA) && Button2Pressed == true)
+        if (other.CompareTag(MyTags.MATERIAL_MADERA) && !SingletonScript.GetInstance().GetEstaCargandoP2() && Button2Pressed == true)
         {
             Debug.Log("Tomando Madera");
             ItemP2.sprite = Madera;

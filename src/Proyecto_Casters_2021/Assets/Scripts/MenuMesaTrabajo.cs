@@ -79,13 +79,13 @@ public class MenuMesaTrabajo : MonoBehaviour
             NumObjeto = 5;
         }
 
-        if (NumObjtIzq >= 6)
+        if (NumObjeto - 1 >= 6)
         {
 
             NumObjtIzq = 0;
 
         }
-        else if (NumObjtIzq < 0)
+        else if (NumObjeto - 1 < 0)
         {
             NumObjtIzq = 5;
         }
@@ -94,13 +94,13 @@ public class MenuMesaTrabajo : MonoBehaviour
             NumObjtIzq = NumObjeto - 1;
         }
 
-        if (NumObjtDer >= 6)
+        if (NumObjeto + 1 >= 6)
         {
 
             NumObjtDer = 0;
 
         }
-        else if (NumObjtDer < 0)
+        else if (NumObjeto + 1 < 0)
         {
             NumObjtDer = 5;
         }
